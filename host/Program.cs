@@ -25,7 +25,7 @@ static class Program {
 		KeyCode key;
 		if (verb == "show" && words.Length == 1) {
 			Debug.Log ("Scene " + Application.loadedLevelName);
-			foreach (GameObject g in Engine.Objects.Where (g => g.transform.parent == null).ToArray ())
+			foreach (GameObject g in Engine.Objects.Where (g => g.transform.parent == null))
 				Show (g.transform, "  ");
 		} else if (verb == "wait" && words.Length == 2 && float.TryParse (words [1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds) && seconds >= 0) {
 			Engine.Run (seconds);

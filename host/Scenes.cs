@@ -86,7 +86,6 @@ public static class Scenes {
 		Enemy prisoner = AddEnemy ("Prisoner", new Vector3 (-6, 0, 15), Enemy.EnemyType.Stand, player);
 		prisoner.enemycat = Enemy.Enemycategory.Prisoner;
 		prisoner.currentAnimation_ = Enemy.CurrentAnimation.Idle;
-		prisoner.transform.GetChild (0).GetComponent<Animation> ().Play ("Idle");
 		prisoner.deadBody = deadBody;
 	}
 

@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	public class AudioClip : Object { }
 
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public enum AudioRolloffMode { Logarithmic, Linear }
 
 	public class AudioSource : Behaviour
 	{
@@ -17,11 +17,9 @@ namespace UnityEngine
 		public float volume = 1;
 		public AudioRolloffMode rolloffMode;
 
-		public bool isPlaying { get; private set; }
-
-		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
-		public void PlayOneShot (AudioClip clip) { isPlaying = true; }
+		public void Play () { }
+		public void Stop () { }
+		public void PlayOneShot (AudioClip clip) { }
 	}
 
 	public class Rigidbody : Component
@@ -46,7 +44,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public float distance;
-		public Vector3 point;
 		public Collider collider;
 
 		public Transform transform { get { return collider.transform; } }
@@ -67,7 +64,7 @@ namespace UnityEngine
 					continue;
 				float distance = along - (float)Math.Sqrt (radius - aside);
 				if (distance >= 0 && (hit.collider is null || distance < hit.distance))
-					hit = new RaycastHit { distance = distance, point = origin + direction * distance, collider = sphere };
+					hit = new RaycastHit { distance = distance, collider = sphere };
 			}
 			return hit.collider is object;
 		}
@@ -88,8 +85,6 @@ namespace UnityEngine
 		List<AnimationState> states = new List<AnimationState> ();
 		public AnimationClip clip;
 
-		public bool isPlaying { get; private set; }
-
 		public AnimationState this [string name] { get { return states.FirstOrDefault (s => s.name == name); } }
 
 		public void AddClip (AnimationClip clip, string newName)
@@ -104,10 +99,10 @@ namespace UnityEngine
 			if (this [name] == null)
 				return false;
 			clip = this [name].clip;
-			return isPlaying = true;
+			return true;
 		}
 
-		public void Stop () { isPlaying = false; }
+		public void Stop () { }
 
 		public IEnumerator GetEnumerator () { return states.GetEnumerator (); }
 	}
@@ -116,9 +111,7 @@ namespace UnityEngine
 	{
 		public float playbackSpeed = 1;
 
-		public bool isPlaying { get; private set; }
-
-		public void Play () { isPlaying = true; }
+		public void Play () { }
 	}
 
 	public class Texture : Object { }

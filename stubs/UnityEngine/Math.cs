@@ -117,7 +117,5 @@ namespace UnityEngine
 
 		// The upper bound is left out.
 		public static int Range (int min, int max) { return random.Next (min, max); }
-
-		public static float Range (float min, float max) { return min + (float)random.NextDouble () * (max - min); }
 	}
 }

@@ -165,8 +165,6 @@ namespace UnityEngine
 
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
 
-		public Component GetComponent (string type) { return gameObject.GetComponent (type); }
-
 		public T[] GetComponentsInChildren<T> () { return gameObject.GetComponentsInChildren<T> (); }
 	}
 
