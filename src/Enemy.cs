@@ -292,10 +292,8 @@ public class Enemy : MonoBehaviour
 		if (Input.GetKeyDown (KeyCode.V)) {
 			Time.timeScale = 1;
 		}
-		// GameObject.Find returns the first "enemyhealth" found in the scene, not necessarily this
-		// enemy's own bar.
-		if(GameObject.Find("enemyhealth") != null){
-			GameObject.Find("enemyhealth").transform.LookAt (target_fps);
+		if(transform.Find("enemyhealth") != null){
+			transform.Find("enemyhealth").LookAt (target_fps);
 		}
 		// All AI runs only while the enemy is alive and the game is neither paused, over, nor
 		// showing the objective, and firing is enabled.
@@ -376,21 +374,6 @@ public class Enemy : MonoBehaviour
 						}
 					}
 				}
-					
-				// After a pause, animation speed goes back to 1. Levels 9 and 10 and prisoners are
-				// skipped, in the same way as when pausing.
-				if(wasPaused)
-				{
-					wasPaused = false;
-					var anim = this.transform.GetChild(0).GetComponent<Animation>();
-					if(GameConstants.levelNo != 9 &&  GameConstants.levelNo != 10){
-						if (enemycat != Enemycategory.Prisoner) {
-							foreach (AnimationState state in anim) {
-								state.speed = 1f;
-							}
-						}
-					}
-				}
 			}
 
 			PlaceCharacter ();
@@ -415,6 +398,20 @@ public class Enemy : MonoBehaviour
 			var anim = this.transform.GetChild(0).GetComponent<Animation>();
 		}else{
 			var anim = this.transform.GetChild(0).GetComponent<Animation>();
+		}
+		// After a pause, animation speed goes back to 1. Levels 9 and 10 and prisoners are
+		// skipped, in the same way as when pausing.
+		if(wasPaused && !GameConstants.isGamePaused)
+		{
+			wasPaused = false;
+			var anim = this.transform.GetChild(0).GetComponent<Animation>();
+			if(GameConstants.levelNo != 9 &&  GameConstants.levelNo != 10){
+				if (enemycat != Enemycategory.Prisoner) {
+					foreach (AnimationState state in anim) {
+						state.speed = 1f;
+					}
+				}
+			}
 		}
 		
 		// Keeps the dead model fixed at its death position so the animation cannot drift it away.
