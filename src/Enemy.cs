@@ -80,14 +80,14 @@ public class Enemy : MonoBehaviour
 		// whichever instance ran Start last.
 		deer = this.transform.GetChild(0);
 		prefab_timer = GameObject.FindGameObjectWithTag("Timer");
-		weapon = GameObject.Find(GameConstants.SelectedWeaponName + string.Empty);
+		weapon = GameObject.Find(GameConstants.SelectedWeaponName);
 		// Child rigidbodies are made kinematic here so physics does not move the model while
 		// animation drives it.
 		components = gameObject.transform.GetComponentsInChildren<Rigidbody>();
 		colliders = gameObject.transform.GetComponentsInChildren<SphereCollider>();
 		// turn off the rigidbodies components of the this object child gameobjects
 		for (int i = 0; i < components.Length; i++) {
-			((Rigidbody)components[i]).GetComponent<Rigidbody>().isKinematic = true;
+			components[i].GetComponent<Rigidbody>().isKinematic = true;
 		}
 		// animationName starts as the enum's text, for example "Walk" or "Idle"; HitMe later
 		// compares it against clip names such as "Run Loop".
@@ -127,7 +127,6 @@ public class Enemy : MonoBehaviour
 			PlayerPrefs.SetInt("TotalKills", GameConstants.totalKills);
 			PlayerPrefs.Save();
 			player.SetTotalKills(GameConstants.totalKills);
-			int totalComp = components.Length;
 			// Running or jumping models take their own death branch, in which the head, body and
 			// blast flags are not looked at.
 			if(animationName == "Run Loop" || animationName == "Jump"){
@@ -388,16 +387,6 @@ public class Enemy : MonoBehaviour
 				}
 			}
 			wasPaused = true;
-		}
-		else if (GameConstants.isSlowMotionBullet == true )
-		{
-			var anim = this.transform.GetChild(0).GetComponent<Animation>();
-		}
-		else if (GameConstants.isGameOver == true)
-		{
-			var anim = this.transform.GetChild(0).GetComponent<Animation>();
-		}else{
-			var anim = this.transform.GetChild(0).GetComponent<Animation>();
 		}
 		// After a pause, animation speed goes back to 1. Levels 9 and 10 and prisoners are
 		// skipped, in the same way as when pausing.
