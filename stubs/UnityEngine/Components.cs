@@ -32,7 +32,6 @@ namespace UnityEngine
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center;
 		public float radius = 0.5f;
 	}
 
@@ -57,7 +56,7 @@ namespace UnityEngine
 			hit = new RaycastHit ();
 			direction = direction.normalized;
 			foreach (SphereCollider sphere in Object.FindObjectsOfType<SphereCollider> ()) {
-				Vector3 toCenter = sphere.transform.position + sphere.transform.rotation * sphere.center - origin;
+				Vector3 toCenter = sphere.transform.position - origin;
 				float along = Vector3.Dot (toCenter, direction);
 				float aside = toCenter.sqrMagnitude - along * along, radius = sphere.radius * sphere.radius;
 				if (aside > radius)

@@ -162,10 +162,10 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt (string key, int defaultValue = 0)
+		public static int GetInt (string key)
 		{
 			int value;
-			return values.TryGetValue (key, out value) ? value : defaultValue;
+			return values.TryGetValue (key, out value) ? value : 0;
 		}
 
 		public static void SetInt (string key, int value) { values [key] = value; }
